@@ -26,8 +26,9 @@ public class Tests {
 	}
 
 	static string untilOver () {
-		string status;
-		while (!(status = run ("wait 0.02")).Contains ("GameOverUIGroup")) {
+		string status = "";
+		for (int i = 0; i < 900 && !status.Contains ("GameOverUIGroup"); i++) {
+			status = run ("wait 0.02");
 		}
 		return status;
 	}
@@ -48,11 +49,12 @@ public class Tests {
 	public void flowerAtTheLineEndsTheRound () {
 		run ("play");
 		bool over = false;
-		while (!over) {
+		for (int i = 0; i < 900 && !over; i++) {
 			bool reached = flowers ().Any (f => f.position.y >= Screen.height - 150);
 			over = run ("wait 0.02").Contains ("GameOverUIGroup");
 			Assert.Equal (reached, over);
 		}
+		Assert.True (over);
 		Assert.Equal (new int[6], lanes (run ("wait 10")));
 	}
 
