@@ -72,7 +72,7 @@ namespace UnityEngine {
 
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) {
 			GameObject source = (GameObject) original;
-			GameObject copy = new GameObject (source.name + "(Clone)");
+			GameObject copy = new GameObject (source.name);
 			PlayerLoop.objects.Add (copy);
 			copy.transform.position = position;
 			foreach (Component c in source.components) {
@@ -100,7 +100,9 @@ namespace UnityEngine {
 			transform = AddComponent<Transform> ();
 		}
 
-		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public bool activeInHierarchy {
+			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+		}
 
 		public void SetActive (bool value) {
 			active = value;
@@ -127,7 +129,9 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject;
 
-		public Transform transform => gameObject.transform;
+		public Transform transform {
+			get { return gameObject.transform; }
+		}
 	}
 
 	public class Transform : Component, IEnumerable {
