@@ -14,15 +14,15 @@ public class Flower : MonoBehaviour {
 
 	Transform m_transForm;
 
-	float yyy1;
-	float yyy2;
+	float gameOverY;
+	float destroyY;
 
 	// Use this for initialization
 	void Start () {
 		isOver = false;
 		m_transForm = this.transform;
-		yyy1 = Screen.height-150;
-		yyy2 = Screen.height+200;
+		gameOverY = Screen.height-150;
+		destroyY = Screen.height+200;
 
 		float time = UnityEngine.Random.Range(8.0f,13.0f);
 		time = 10f;
@@ -36,15 +36,14 @@ public class Flower : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		Vector3 xx = m_transForm.position;
 		// On a 1920-pixel screen the game-over line is y 1770, and the flower is destroyed at
 		// 2120.
-		if ( xx.y >= yyy1 && !isOver) {
+		if ( m_transForm.position.y >= gameOverY && !isOver) {
 			isOver = true;
 			UIManager.Instance.startTimeDown();
 		}
 
-		if ( m_transForm.position.y >= yyy2) {
+		if ( m_transForm.position.y >= destroyY) {
 			Destroy(this.gameObject);
 		}
 	}
