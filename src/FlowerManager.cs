@@ -51,16 +51,14 @@ public class FlowerManager : MonoBehaviour {
 			
 			// Range's int upper bound is exclusive, so this is a 1 in 21 chance of an extra
 			// flower; above 50 points a second independent roll can add another.
-			int xx = UnityEngine.Random.Range (0, 21);
-			if ( xx == 1) {
+			if ( UnityEngine.Random.Range (0, 21) == 1) {
 				createFlowerWithIndex ();
 			}
 		}
 
 		if (UIManager.Instance.userScore >= 50) {
 			
-			int xx = UnityEngine.Random.Range (0, 21);
-			if ( xx == 1) {
+			if ( UnityEngine.Random.Range (0, 21) == 1) {
 				createFlowerWithIndex ();
 			}
 		}
